@@ -1,0 +1,28 @@
+using UnityEngine;
+
+
+
+
+public class Exampleclass3 : MonoBehaviour {
+	Ray ray;
+	RaycastHit hit;
+	void Update(){
+		// Origin sits one unit above the pivot.
+		if (Physics.Raycast (transform.position-new Vector3(0,-1,0), transform.forward, out hit, 2)) {
+			if (hit.collider.tag=="bond") {
+				transform.position=new Vector3(transform.position.x+150,transform.position.y,transform.position.z);
+			}
+			Debug.DrawLine (transform.position-new Vector3(0,-1,0), hit.point, Color.red);
+		}
+
+
+	}
+	void OnAnimatorMove () {
+		Animator animator = GetComponent<Animator>();
+		if (animator) {
+			Vector3 newPosition = transform.localPosition;
+			// X is replaced, not added to: speed 2 at deltaTime 0.02 sets x to 0.2.
+			newPosition.x = animator.GetFloat("speed") * Time.deltaTime*5;
+			transform.localPosition = newPosition;
+		}
+	}}
