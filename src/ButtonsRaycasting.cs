@@ -19,7 +19,7 @@ public class ButtonsRaycasting : MonoBehaviour {
 
 	void Start()
 	{
-
+		gunHanddle = FindObjectOfType<GunHanddle>();
 	}
 	// Update is called once per frame
 	void Update ()

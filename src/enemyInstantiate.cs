@@ -27,7 +27,7 @@ public class enemyInstantiate : MonoBehaviour
         i++;
         if(i==200)
         {
-            EnemyRickshaw.GetComponent<PatrolAgent>().enabled = true;
+            EnemyRickshaw.GetComponent<enemyPatrol>().enabled = true;
             EnemyRickshaw.GetComponent<Rigidbody>().isKinematic = false;
             Animatedcamera.SetActive(false);
             SmoothCamera.SetActive(true);
@@ -41,7 +41,7 @@ public class enemyInstantiate : MonoBehaviour
             print("stop");
             // Undoes the frame-200 start, so physics stops moving the rickshaw while the enemy is
             // shown.
-            EnemyRickshaw.GetComponent<PatrolAgent>().enabled = false;
+            EnemyRickshaw.GetComponent<enemyPatrol>().enabled = false;
             EnemyRickshaw.GetComponent<Rigidbody>().isKinematic = true;
             enemy.SetActive(true);
             isEnemyins = true;
