@@ -21,8 +21,8 @@ public class Exampleclass3 : MonoBehaviour {
 		Animator animator = GetComponent<Animator>();
 		if (animator) {
 			Vector3 newPosition = transform.localPosition;
-			// X is replaced, not added to: speed 2 at deltaTime 0.02 sets x to 0.2.
-			newPosition.x = animator.GetFloat("speed") * Time.deltaTime*5;
+			// Speed 2 at deltaTime 0.02 moves x by -0.2.
+			newPosition.x -= animator.GetFloat("speed") * Time.deltaTime*5;
 			transform.localPosition = newPosition;
 		}
 	}}
