@@ -11,7 +11,7 @@ for (string line; (line = Console.ReadLine()) != null;)
 public class Level
 {
 	static readonly string[] Shown = { "butttons", "pause", "complete", "failed", "loading", "player", "cam1", "cam2", "cam3",
-		"SmoothCamera", "Animatedcamera", "PingPongCam", "maincam1", "c2" };
+		"SmoothCamera", "Animatedcamera", "PingPongCam", "rider", "maincam1", "c2" };
 	public readonly GAMEStates states;
 	readonly Transform uicam, bar;
 
