@@ -13,10 +13,9 @@ public class enemyInstantiate : MonoBehaviour
     void Start()
     {
         isEnemyins = false;
-        enemy.SetActive(true);
-        isEnemyins = true;
+        enemy.SetActive(false);
         SmoothCamera.SetActive(false);
-        PingPongCam.SetActive(true);
+        PingPongCam.SetActive(false);
     }
 
     // Update is called once per frame

@@ -27,6 +27,7 @@ public class playerhealth : MonoBehaviour
     }
     public static void sethealth()
     {
-        playerhlth--;
+        if(playerhlth > 0)
+            playerhlth--;
     }
 }

@@ -178,17 +178,16 @@ public class JobTests
 	{
 		var rickshaw = Level.Find("rickshaw");
 		level.Run("wait 1");
-		Assert.True(On("rider") && On("PingPongCam") && !On("SmoothCamera"));
+		Assert.False(On("rider") || On("PingPongCam") || On("SmoothCamera") || enemyInstantiate.isEnemyins);
 		level.Run("wait 199");
-		Assert.True(On("SmoothCamera") && !On("Animatedcamera") && !rickshaw.GetComponent<Rigidbody>().isKinematic);
+		Assert.True(On("SmoothCamera") && !On("PingPongCam") && !On("Animatedcamera") && !rickshaw.GetComponent<Rigidbody>().isKinematic);
 		level.Run("wait 60");
-		Assert.False(On("SmoothCamera"));
-		Level.Find("rider").SetActive(false);
+		Assert.True(On("PingPongCam") && !On("SmoothCamera") && !On("rider"));
 		level.Run("wait 100");
 		var stop = rickshaw.transform.position;
 		level.Run("wait 50");
 		Assert.Equal(stop, rickshaw.transform.position);
-		Assert.True(stop.z > 2 && On("rider") && rickshaw.GetComponent<Rigidbody>().isKinematic);
+		Assert.True(stop.z > 2 && On("rider") && enemyInstantiate.isEnemyins && rickshaw.GetComponent<Rigidbody>().isKinematic);
 		var end = new GameObject("end") { tag = "EndPoint" };
 		end.AddComponent<Collider>().isTrigger = true;
 		end.transform.position = stop;
@@ -210,13 +209,13 @@ public class JobTests
 	public void CivilianRunsOnceTheEnemyIsOutAndTurnsAtMove()
 	{
 		var civilian = At("civilian");
-		level.Run("wait 25");
-		Assert.Equal(2, civilian.position.z, 2);
-		Assert.Equal("run", civilian.GetComponent<Animator>().runtimeAnimatorController.name);
-		enemyInstantiate.isEnemyins = false;
 		level.Run("wait 50");
-		Assert.Equal(3, civilian.position.z, 2);
+		Assert.Equal(1, civilian.position.z, 2);
+		Assert.Null(civilian.GetComponent<Animator>().runtimeAnimatorController);
 		enemyInstantiate.isEnemyins = true;
+		level.Run("wait 25");
+		Assert.Equal(3, civilian.position.z, 2);
+		Assert.Equal("run", civilian.GetComponent<Animator>().runtimeAnimatorController.name);
 		level.Run("wait 60");
 		Assert.Equal(-180, civilian.localEulerAngles.y);
 	}
