@@ -19,7 +19,7 @@ public class Exampleclass2 : MonoBehaviour {
 	}
 	void OnAnimatorMove () {
 		Animator animator = GetComponent<Animator>();
-		if (animator) { // + animator existence check
+		if (animator) {
 			Vector3 newPosition = transform.localPosition;
 			// Speed 2 at deltaTime 0.02 moves x by -0.2.
 			newPosition.x -= animator.GetFloat("speed") * Time.deltaTime*5;
