@@ -7,12 +7,12 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test builds the example's level and drives it with the example's commands.
-public class JobTests
+public class LevelTests
 {
 	readonly Level level = new Level();
 	readonly StringWriter console = new StringWriter();
 
-	public JobTests()
+	public LevelTests()
 	{
 		GAMEStates.killedEnimies = 0;
 		GAMEStates.ispauseActive = false;
